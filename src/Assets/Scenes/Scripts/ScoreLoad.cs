@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ScoreLoad : MonoBehaviour {
+
+	public int score = 0;
+	
+}
