@@ -57,7 +57,7 @@ public static class Host
 	public static string Step(string line)
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		int frames = 1;
+		int frames;
 		if (words.Length > 0 && int.TryParse(words[0], out frames))
 			words = words.Skip(1).ToArray();
 		else

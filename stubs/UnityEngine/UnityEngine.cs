@@ -102,8 +102,7 @@ namespace UnityEngine
 
 		public void Normalize()
 		{
-			float length = (float)Math.Sqrt(sqrMagnitude);
-			this = length > 0 ? this * (1 / length) : zero;
+			this = this * (1 / (float)Math.Sqrt(sqrMagnitude));
 		}
 
 		public static Vector3 operator *(Vector3 v, float d) { return new Vector3(v.x * d, v.y * d, v.z * d); }
@@ -111,7 +110,7 @@ namespace UnityEngine
 
 	public struct Vector2 { }
 
-	public enum KeyCode { Return = 13 }
+	public enum KeyCode { Return }
 
 	public struct Touch { public int tapCount; }
 
@@ -129,6 +128,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
+		// Each frame lasts a sixtieth of a second.
 		public static float deltaTime = 1f / 60;
 	}
 
