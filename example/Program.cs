@@ -31,8 +31,9 @@ public static class Host
 
 	static void BuildGame()
 	{
-		new GameObject("Player") { tag = "Player" }.AddComponent<Collider>();
-		GameObject.Find("Player").transform.position = new Vector3(0, 0, -10);
+		GameObject player = new GameObject("Player") { tag = "Player" };
+		player.AddComponent<Collider>();
+		player.transform.position = new Vector3(0, 0, -10);
 		new GameObject("Orbit") { tag = "Orbit" };
 		foreach (string kind in new[] { "Bomb", "Coin" })
 		{
@@ -81,9 +82,9 @@ public static class Host
 	static string Screen()
 	{
 		List<string> shown = new List<string> { "level " + Application.loadedLevel };
-		foreach (string name in new[] { "Score", "ScoreText" })
-			if (GameObject.Find(name) != null)
-				shown.Add(GameObject.Find(name).guiText.text);
+		foreach (GameObject text in new[] { GameObject.Find("Score"), GameObject.Find("ScoreText") })
+			if (text != null)
+				shown.Add(text.guiText.text);
 		GameObject ship = GameObject.FindGameObjectWithTag("Player");
 		if (ship != null)
 		{
