@@ -101,6 +101,15 @@ public class GameTests
 		main.score = 40;
 		main.health = 0;
 		Assert.Equal("level 2 | Score: 40", Host.Step(""));
+
+		// Two bombs that hit in the same frame take the last heart and one more.
+		NewGame();
+		while (main.bombs.Count < 2)
+			main.addNewItem();
+		main.health = 1;
+		foreach (GameObject bomb in main.bombs)
+			bomb.transform.position = ship.position;
+		Assert.Equal("level 2 | Score: 0", Host.Step("5"));
 	}
 
 	[Fact]
@@ -112,6 +121,9 @@ public class GameTests
 		Host.Step("");
 		Host.Step("Return");
 		Assert.StartsWith("level 1 | Score: 0 | hearts 4 |", Host.Step(""));
+		// The holder kept for the game-over screen is gone, and the new game's own is the only one.
+		Object.Destroy(GameObject.Find("ScoreLoader"));
+		Assert.Null(GameObject.Find("ScoreLoader"));
 	}
 
 	[Fact]

@@ -10,6 +10,7 @@ public class GameOver : MonoBehaviour {
 		scoreData = GameObject.Find("ScoreLoader").GetComponent<ScoreLoad>();
 		Display = GameObject.Find("ScoreText").guiText;
 		Display.text = "Score: " + scoreData.score;
+		Destroy(scoreData.gameObject);
 	}
 	// Update is called once per frame
 	void Update () {

@@ -284,7 +284,7 @@ public class Main : MonoBehaviour {
 
             Destroy(heart2);
         }
-        else if (health == 0)
+        else if (health <= 0)
         {
             // Set player score
             scoreSaveCode.score = score;
