@@ -241,7 +241,7 @@ public class Main : MonoBehaviour {
 
 
         // 4 in 9 new items will be a bomb
-        int randomNumber = (int)Random.Range((int)1, (int)10);
+        int randomNumber = Random.Range(1, 10);
 
         if (randomNumber <= 4)
         {
@@ -306,9 +306,7 @@ public class Main : MonoBehaviour {
         Vector3 temp = new Vector3();
 
         // Random X generation between -3.5 and 2.4
-        float tempX = Random.Range((float)-3.5f, (float)2.4f);
-
-        temp.x = tempX;
+        temp.x = Random.Range(-3.5f, 2.4f);
         temp.y = 0;
         temp.z = 17.0f;
 
